@@ -340,7 +340,7 @@ public class AdManager : MonoBehaviour {
       //name,xsize,ysize,
       //nend 320 x 50
       //ad-stir 320 x 50
-      adwebviewbigbanner.WebViewBannerDisp(TargetBaseName: TargetBigBannerBaseName);
+      adwebviewbigbanner.WebViewBannerDisp(TargetBannerBaseName: TargetBigBannerBaseName);
       break;
     default :
       break;
@@ -372,7 +372,7 @@ public class AdManager : MonoBehaviour {
       //name,xsize,ysize,
       //nend 320 x 50
       //ad-stir 320 x 50
-      adwebviewbanner.WebViewBannerDisp(TargetBaseName: TargetBannerBaseName);
+      adwebviewbanner.WebViewBannerDisp(TargetBannerBaseName: TargetBannerBaseName);
       break;
     default :
       break;
@@ -404,7 +404,7 @@ public class AdManager : MonoBehaviour {
       //name,xsize,ysize,
       //nend 320 x 50
       //ad-stir 320 x 50
-      adwebviewbanner2.WebViewBannerDisp(TargetBaseName: TargetBannerBaseName2);
+      adwebviewbanner2.WebViewBannerDisp(TargetBannerBaseName: TargetBannerBaseName2);
       break;
     default :
       break;
@@ -440,7 +440,7 @@ public class AdManager : MonoBehaviour {
         //name,xsize,ysize,
         //nend 150 x 150
         //ad-stir 150 x 150
-        adwebviewicon.WebIconDisp(TargetBaseName: TargetIconBaseName);
+        adwebviewicon.WebIconDisp(TargetIconBaseName: TargetIconBaseName);
         Debug.Log("AdManager__WebIconOn");
         break;
       default :

@@ -39,7 +39,7 @@ public class UIManager : MonoBehaviour
 		switch (Application.loadedLevelName)
 		{
 		case "Title": break;
-		case "OP": break;
+		case "Op": break;
 		case "StageSelect":
 			AM = GameObject.Find("Ad").GetComponent<AdManager>();
 			

@@ -1,0 +1,164 @@
+// The host: does the Unity player's part for the game's scripts. It knows which scripts each scene holds
+// (the scenes themselves are not in the sources), fills a scene when it is loaded, and carries out the
+// commands load, tap, wait, send, sprite and show.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+public static class Host
+{
+    static readonly string[] endings = { "ED", "TrueEnd", "BadEnd", "AnotherEnd" };
+
+    // The build order, for LoadLevel(index) and loadedLevel.
+    public static IEnumerable<string> BuildOrder()
+    {
+        yield return "Title";
+        yield return "Op";
+        yield return "StageSelect";
+        for (int n = 1; n <= 25; n++) yield return "st" + n;
+        foreach (string e in endings) yield return e;
+    }
+
+    // Which scripts each scene holds, on which objects. UIManager is in every scene.
+    public static IEnumerable<KeyValuePair<string, string>> SceneTable(string scene)
+    {
+        yield return Pair("UIManager", "UIManager");
+        if (scene == "Title")
+        {
+            yield return Pair("TitleManager", "TitleManager");
+            yield return Pair("LoadXml", "LoadXml");
+            yield return Pair("AdView", "AdView");
+            yield return Pair("Ad", "AdManager");
+            yield return Pair("SoundManager", "SoundManager");
+        }
+        else if (scene == "Op")
+        {
+            yield return Pair("Opening", "Opening");
+        }
+        else if (scene == "ED")
+        {
+            yield return Pair("Ending", "Ending");
+        }
+        else if (endings.Contains(scene))
+        {
+            yield return Pair(scene, scene);
+            yield return Pair("SoundManager", "SoundManager");
+        }
+        else if (scene.StartsWith("st"))
+        {
+            string n = scene.Substring(2);
+            if (Type.GetType("GameManager_St" + n + ", Game") != null) yield return Pair("GameManager", "GameManager_St" + n);
+            yield return Pair("SerifDictionary", "SerifDictionary");
+            yield return Pair("StageManager", "StageManager");
+            yield return Pair("ToolBarManager", "ToolBarManager");
+            yield return Pair("ClearAnimation", "ClearRainbowAnimeLight");
+            if (n == "1") yield return Pair("StartRabbitAnime", "st1StartAnime");
+            if (n == "3")
+            {
+                yield return Pair("TenkeyColorChange", "TenkeyColorChange");
+                yield return Pair("GSystem", "GSystemManager");
+            }
+        }
+    }
+
+    static KeyValuePair<string, string> Pair(string objectName, string script)
+    {
+        return new KeyValuePair<string, string>(objectName, script);
+    }
+
+    // Objects every scene holds switched off: the Joint's Rectangle is shown by no script.
+    static readonly string[] heldInactive = { "Rectangle" };
+
+    static void Fill(string scene)
+    {
+        foreach (string name in heldInactive) Engine.FindAny(name).SetActive(false);
+        foreach (var entry in SceneTable(scene))
+        {
+            GameObject go = Engine.FindAny(entry.Key);
+            Type type = Type.GetType(entry.Value + ", Game") ?? Type.GetType(entry.Value + ", Stubs");
+            if (Engine.Attached(go, type) == null) go.AddComponent(type);
+        }
+    }
+
+    public static void Start()
+    {
+        Engine.Reset();
+        Engine.BuildOrder.Clear();
+        Engine.BuildOrder.AddRange(BuildOrder());
+        Engine.SceneLoader = Fill;
+    }
+
+    // Runs the commands; started with no scene, it loads "Title" first.
+    public static void Run(IEnumerable<string> lines)
+    {
+        Start();
+        bool first = true;
+        foreach (string raw in lines)
+        {
+            string line = raw.Trim();
+            if (line == "" || line.StartsWith("#")) continue;
+            if (first && !line.StartsWith("load ")) Engine.LoadLevel("Title");
+            first = false;
+            Execute(line);
+        }
+        if (first) Engine.LoadLevel("Title");
+    }
+
+    public static void Execute(string line)
+    {
+        string[] a = line.Split(new[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
+        switch (a[0])
+        {
+        case "load":
+            Engine.LoadLevel(a[1]);
+            break;
+        case "tap":
+            Engine.Tap(a[1]);
+            break;
+        case "wait":
+            Engine.Wait(float.Parse(a[1], CultureInfo.InvariantCulture));
+            break;
+        case "send":
+            GameObject target = Engine.FindAny(a[1]);
+            if (a.Length > 3) target.SendMessage(a[2], Argument(a[3]));
+            else target.SendMessage(a[2]);
+            break;
+        case "sprite":
+            Engine.FindAny(a[1]).GetComponent<tk2dSprite>().SetSprite(a[2]);
+            break;
+        case "show":
+            Engine.Print("[show] " + Show(Engine.FindAny(a[1])));
+            break;
+        default:
+            Engine.Print("[host] unknown command: " + line);
+            break;
+        }
+    }
+
+    static object Argument(string text)
+    {
+        int i;
+        bool b;
+        if (int.TryParse(text, out i)) return i;
+        if (bool.TryParse(text, out b)) return b;
+        return text;
+    }
+
+    public static string Show(GameObject go)
+    {
+        var parts = new List<string> { go.name, "active=" + go.activeSelf };
+        var renderer = Engine.Attached<Renderer>(go);
+        var collider = Engine.Attached<Collider>(go);
+        var sprite = Engine.Attached<tk2dSprite>(go);
+        var widget = Engine.Attached<UIWidget>(go);
+        if (renderer != null) parts.Add("renderer=" + renderer.enabled);
+        if (collider != null) parts.Add("collider=" + collider.enabled);
+        if (sprite != null) parts.Add("sprite=" + sprite.GetCurrentSpriteDef().name + " alpha=" + sprite.color.a.ToString("0.00", CultureInfo.InvariantCulture));
+        if (widget is UISprite ui) parts.Add("sprite=" + ui.spriteName);
+        if (widget != null) parts.Add("alpha=" + widget.color.a.ToString("0.00", CultureInfo.InvariantCulture));
+        if (widget is UILabel label) parts.Add("text=" + label.text);
+        return string.Join(" ", parts);
+    }
+}
