@@ -263,27 +263,35 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsNotSerialized || f.GetValue(mb) != null) continue;
+                    if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsNotSerialized) continue;
                     Type ft = f.FieldType;
                     string objectName = char.ToUpper(f.Name[0]) + f.Name.Substring(1);
+                    Array array = f.GetValue(mb) as Array;
                     if (ft.IsArray)
                     {
                         int n;
-                        if (!ArrayLengths.TryGetValue(type.Name + "." + f.Name, out n)) n = DefaultArrayLength;
-                        Array array = Array.CreateInstance(ft.GetElementType(), n);
-                        for (int i = 0; i < n; i++)
+                        if (!ArrayLengths.TryGetValue(type.Name + "." + f.Name, out n)) n = SceneFills(ft.GetElementType()) ? DefaultArrayLength : 0;
+                        if (array == null) f.SetValue(mb, array = Array.CreateInstance(ft.GetElementType(), n));
+                        // An array the code makes still gets its elements from the scene.
+                        for (int i = 0; i < array.Length; i++)
                         {
-                            object v = SceneValue(ft.GetElementType(), objectName + i);
+                            object v = array.GetValue(i) == null ? SceneValue(ft.GetElementType(), objectName + i) : null;
                             if (v != null) array.SetValue(v, i);
                         }
-                        f.SetValue(mb, array);
                     }
+                    else if (f.GetValue(mb) != null) continue;
                     else
                     {
                         f.SetValue(mb, SceneValue(ft, objectName));
                     }
                 }
             }
+        }
+
+        // Arrays of scene objects, numbers, strings and bools; of anything else (assets) the scene is taken to hold none.
+        static bool SceneFills(Type type)
+        {
+            return type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) || type.IsPrimitive || type == typeof(string);
         }
 
         static object SceneValue(Type type, string objectName)

@@ -90,7 +90,8 @@ namespace UnityEngine
         public static Collider2D OverlapPoint(Vector2 point)
         {
             GameObject go = Engine.tapped;
-            return go && go.activeSelf && go.collider2D.enabled ? go.collider2D : null;
+            Collider2D c = go ? Engine.Attached<Collider2D>(go) : null;
+            return go && go.activeSelf && c && c.enabled ? c : null;
         }
     }
 

@@ -1,0 +1,30 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Drives the game the way the host does: each line is a host command.
+static class Play
+{
+    public static void Run(params string[] commands)
+    {
+        Engine.Out = TextWriter.Null;
+        Host.Start();
+        foreach (string c in commands) Host.Execute(c);
+    }
+
+    public static void Then(params string[] commands)
+    {
+        foreach (string c in commands) Host.Execute(c);
+    }
+
+    public static bool Printed(string line) { return Engine.Log.Contains(line); }
+
+    public static string Label(string name) { return Engine.FindAny(name).GetComponent<UILabel>().text; }
+
+    public static string Sprite(string name) { return Engine.FindAny(name).GetComponent<tk2dSprite>().GetCurrentSpriteDef().name; }
+
+    public static bool Active(string name) { return Engine.FindAny(name).activeSelf; }
+}
