@@ -82,9 +82,16 @@ public static class Host
         }
     }
 
+    // Array fields whose length the scene gives exactly (script.field = length); others get Engine.DefaultArrayLength.
+    static readonly Dictionary<string, int> arrayLengths = new Dictionary<string, int>
+    {
+    };
+
     public static void Start()
     {
         Engine.Reset();
+        Engine.ArrayLengths.Clear();
+        foreach (var entry in arrayLengths) Engine.ArrayLengths[entry.Key] = entry.Value;
         Engine.BuildOrder.Clear();
         Engine.BuildOrder.AddRange(BuildOrder());
         Engine.SceneLoader = Fill;
