@@ -74,6 +74,8 @@ public static class Host
     static void Fill(string scene)
     {
         foreach (string name in heldInactive) Engine.FindAny(name).SetActive(false);
+        // A stage's item box starts where its scroll reaches both limits in steps of 90 (UIManager.ItemMove: 230, -400).
+        if (scene.StartsWith("st")) Engine.FindAny("ItemBox").transform.localPosition = new Vector3(50, 0, 0);
         foreach (var entry in SceneTable(scene))
         {
             GameObject go = Engine.FindAny(entry.Key);

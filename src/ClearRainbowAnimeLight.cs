@@ -38,7 +38,7 @@ public class ClearRainbowAnimeLight : MonoBehaviour {
 		StartCoroutine (uiManager.GoAlpha_tk2d_255(flashWhite, 0.3f, ()=>{}) );
 	}
 
-	IEnumerable FadeInRainbows(){
+	IEnumerator FadeInRainbows(){
 		for(int i = 0 ; i < 2 ; i++) StartCoroutine (uiManager.GoAlpha_tk2d_0(fadeOutObject[i], 0.5f, ()=>{}) );
 		yield return new WaitForSeconds(0.2f);
 		for(int i = 2 ; i < 4 ; i++) StartCoroutine (uiManager.GoAlpha_tk2d_0(fadeOutObject[i], 0.5f, ()=>{}) );

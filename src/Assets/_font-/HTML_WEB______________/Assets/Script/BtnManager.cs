@@ -33,6 +33,7 @@ public class BtnManager : MonoBehaviour {
     //---開いているギミックUP(一度非表示にするとFindで探せないので覚えておきます)
     GameObject gimmicUpObj;
     Dictionary<string, GameObject> gimmicUpObjs = new Dictionary<string, GameObject>();
+    Dictionary<int, GameObject> rooms = new Dictionary<int, GameObject>();
     //---アイテムUPのスプライトと、そのスプライト名(閉じる時にアイテムマネージャへ渡す)
     tk2dSprite itemUp;
     string itemUpName = string.Empty;
@@ -220,9 +221,23 @@ public class BtnManager : MonoBehaviour {
     //---部屋移動----------------------------------
     public void TapMoveRoom(int _from, int _to)
     {
+        if (Room(_from).activeSelf)
+        {
+            Room(_from).SetActive(false);
+        }
+        Room(_to).SetActive(true);
         stateNo = _to;
-        Debug.Log("部屋移動 " + _from + " → " + _to);
         ShowArrows();
+    }
+
+    //部屋(Room+番号 一度非表示にするとFindで探せないので覚えておきます)
+    GameObject Room(int _no)
+    {
+        if (!rooms.ContainsKey(_no))
+        {
+            rooms.Add(_no, GameObject.Find("Room" + _no));
+        }
+        return rooms[_no];
     }
 
     //左右の矢印で隣の部屋へ(時計回り 左0、上1、右2、下3)
