@@ -70,10 +70,13 @@ public static class Host
 
     // Objects every scene holds switched off: the Joint's Rectangle is shown by no script.
     static readonly string[] heldInactive = { "Rectangle" };
+    // Renderers every scene holds switched off: the item box's four slots start empty (ItemManager reads a shown slot as full).
+    static readonly string[] heldHidden = { "UseItem1", "UseItem2", "UseItem3", "UseItem4" };
 
     static void Fill(string scene)
     {
         foreach (string name in heldInactive) Engine.FindAny(name).SetActive(false);
+        foreach (string name in heldHidden) Engine.FindAny(name).renderer.enabled = false;
         foreach (var entry in SceneTable(scene))
         {
             GameObject go = Engine.FindAny(entry.Key);
@@ -85,6 +88,8 @@ public static class Host
     // Array fields whose length the scene gives exactly (script.field = length); others get Engine.DefaultArrayLength.
     static readonly Dictionary<string, int> arrayLengths = new Dictionary<string, int>
     {
+        // St22 turns its hands in loops up to seccondPin.Length, indexing 3-element start-angle arrays.
+        { "GameManager_St22.seccondPin", 3 },
     };
 
     public static void Start()
