@@ -872,13 +872,13 @@ public class GameManager_St13 : MonoBehaviour
 		if(cup700Value < 500 && settingCupName == "up_bottle_7")
 		{
 			
-			serifManager.SetText(serifManager.Serif["軽すぎるみたいね・・・"]);
+			serifManager.SetText(serifManager.Serif["軽すぎ"]);
 
 		}
 		else if(cup700Value > 500 && settingCupName == "up_bottle_7")
 		{
 			
-			serifManager.SetText(serifManager.Serif["重すぎるみたいね・・・"]);
+			serifManager.SetText(serifManager.Serif["重すぎ"]);
 
 		}
 		else if(cup700Value == 500 && settingCupName == "up_bottle_7")
