@@ -88,6 +88,7 @@ public static class Host
     // Array fields whose length the scene gives exactly (script.field = length); others get Engine.DefaultArrayLength.
     static readonly Dictionary<string, int> arrayLengths = new Dictionary<string, int>
     {
+        { "GameManager_St15.glassBasll", 3 },  // St15 picks up one item per ball: Item0..Item2
     };
 
     public static void Start()
