@@ -90,6 +90,8 @@ public static class Host
     // Array fields whose length the scene gives exactly (script.field = length); others get Engine.DefaultArrayLength.
     static readonly Dictionary<string, int> arrayLengths = new Dictionary<string, int>
     {
+        // St15 picks up one item per glass ball: Item0..Item2.
+        { "GameManager_St15.glassBasll", 3 },
         // St22 turns its hands in loops up to seccondPin.Length, indexing 3-element start-angle arrays.
         { "GameManager_St22.seccondPin", 3 },
     };
