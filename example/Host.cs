@@ -70,10 +70,13 @@ public static class Host
 
     // Objects every scene holds switched off: the Joint's Rectangle is shown by no script.
     static readonly string[] heldInactive = { "Rectangle" };
+    // Renderers every scene holds switched off: the item box's four slots start empty (ItemManager reads a shown slot as full).
+    static readonly string[] heldHidden = { "UseItem1", "UseItem2", "UseItem3", "UseItem4" };
 
     static void Fill(string scene)
     {
         foreach (string name in heldInactive) Engine.FindAny(name).SetActive(false);
+        foreach (string name in heldHidden) Engine.FindAny(name).renderer.enabled = false;
         foreach (var entry in SceneTable(scene))
         {
             GameObject go = Engine.FindAny(entry.Key);
