@@ -90,11 +90,20 @@ public static class Host
     {
     };
 
+    // Fields the scene fills from objects not named after the field (script.field = object name, + index for arrays).
+    static readonly Dictionary<string, string> objectNames = new Dictionary<string, string>
+    {
+        // St6 SetMash turns on the tapped UpSetMash<k>'s renderer and off its collider; ResetMash undoes both through mashHole[k].
+        { "GameManager_St6.mashHole", "UpSetMash" },
+    };
+
     public static void Start()
     {
         Engine.Reset();
         Engine.ArrayLengths.Clear();
         foreach (var entry in arrayLengths) Engine.ArrayLengths[entry.Key] = entry.Value;
+        Engine.ObjectNames.Clear();
+        foreach (var entry in objectNames) Engine.ObjectNames[entry.Key] = entry.Value;
         Engine.BuildOrder.Clear();
         Engine.BuildOrder.AddRange(BuildOrder());
         Engine.SceneLoader = Fill;

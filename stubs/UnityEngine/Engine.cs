@@ -21,6 +21,8 @@ namespace UnityEngine
         public static readonly List<string> Log = new List<string>();
         public static readonly List<string> BuildOrder = new List<string>();
         public static readonly Dictionary<string, int> ArrayLengths = new Dictionary<string, int>();
+        // Object a field is filled from when the scene names it otherwise than after the field (type.field = name).
+        public static readonly Dictionary<string, string> ObjectNames = new Dictionary<string, string>();
         public static Action<string> SceneLoader;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -265,7 +267,8 @@ namespace UnityEngine
                 {
                     if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsNotSerialized) continue;
                     Type ft = f.FieldType;
-                    string objectName = char.ToUpper(f.Name[0]) + f.Name.Substring(1);
+                    string objectName;
+                    if (!ObjectNames.TryGetValue(type.Name + "." + f.Name, out objectName)) objectName = char.ToUpper(f.Name[0]) + f.Name.Substring(1);
                     Array array = f.GetValue(mb) as Array;
                     if (ft.IsArray)
                     {
