@@ -246,7 +246,7 @@ public class AdManager : MonoBehaviour {
       if (Pause == false)
       {
 
-        switch (PlayerPrefs.GetString ("OnPauseAd" ,  "good"))
+        switch (PlayerPrefs.GetString ("onPauseAdmode" ,  "good"))
         {
         case "imobile" :
           //imobileインタースティシャル

@@ -21,7 +21,7 @@ public class ToolBarManager : MonoBehaviour {
         Vector3 _worldPos = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width/2f, 0f, 0f));
         FooterBannerBase.transform.position = new Vector3(_worldPos.x, _worldPos.y, FooterBannerBase.transform.position.z);
 
-        if (PlayerPrefs.GetInt("adEnable",1) == 0)
+        if (PlayerPrefs.GetString("adEnable", "adon") != "adon")
         {
             ToolBarPos =  Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2f, 0f, 0f));
         }
