@@ -54,7 +54,7 @@ public class AdWebViewMenu : MonoBehaviour {
 	
 	public void SetVisibilityOn(){
 
-		if(PlayerPrefs.GetInt ("adEnable") == 1){
+		if(PlayerPrefs.GetString ("adEnable") == "adon"){
 			AM.IconHide();
 			AM.AdHideBanner();
 			AM.AdHideBanner2();
@@ -71,7 +71,7 @@ public class AdWebViewMenu : MonoBehaviour {
 
 		webViewObjectMenu.SetVisibility(false);
 
-		if(PlayerPrefs.GetInt ("adEnable") == 1){
+		if(PlayerPrefs.GetString ("adEnable") == "adon"){
 			AM.IconShow();
 			AM.AdShowBanner();
 		}
