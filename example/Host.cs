@@ -25,6 +25,8 @@ public static class Host
     public static IEnumerable<KeyValuePair<string, string>> SceneTable(string scene)
     {
         yield return Pair("UIManager", "UIManager");
+        // AdManager is on "Ad" in each scene; the title's comes after LoadXml, whose settings its Awake reads.
+        if (scene != "Title") yield return Pair("Ad", "AdManager");
         if (scene == "Title")
         {
             yield return Pair("TitleManager", "TitleManager");
@@ -78,13 +80,23 @@ public static class Host
         {
             GameObject go = Engine.FindAny(entry.Key);
             Type type = Type.GetType(entry.Value + ", Game") ?? Type.GetType(entry.Value + ", Stubs");
-            if (Engine.Attached(go, type) == null) go.AddComponent(type);
+            Component c = Engine.Attached(go, type) ?? go.AddComponent(type);
+            foreach (var v in inspectorValues.Where(v => v.Key.StartsWith(entry.Value + ".")))
+                type.GetField(v.Key.Substring(entry.Value.Length + 1)).SetValue(c, v.Value);
         }
     }
 
     // Array fields whose length the scene gives exactly (script.field = length); others get Engine.DefaultArrayLength.
     static readonly Dictionary<string, int> arrayLengths = new Dictionary<string, int>
     {
+    };
+
+    // Values the scene's inspector gives (script.field = value): the ad parts each "Ad" drives and the sprites they sit on.
+    static readonly Dictionary<string, object> inspectorValues = new Dictionary<string, object>
+    {
+        { "AdManager.IconControll", true }, { "AdManager.BannerControll", true }, { "AdManager.BigBannerControll", true },
+        { "AdManager.TargetIconBaseName", "AdIconFrame" }, { "AdManager.TargetBannerBaseName", "FooterBannerBase" },
+        { "AdManager.TargetBannerBaseName2", "FooterBannerBase2" }, { "AdManager.TargetBigBannerBaseName", "FooterBannerBase" },
     };
 
     public static void Start()
