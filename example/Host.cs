@@ -73,6 +73,9 @@ public static class Host
     // Objects every scene holds switched off: the Joint's Rectangle is shown by no script.
     static readonly string[] heldInactive = { "Rectangle" };
 
+    // Objects only the scripts make, never the scene: AdWebViewIcon makes its webview once, when Find gives none.
+    static readonly string[] madeByScripts = { "webViewObjectIcon" };
+
     static void Fill(string scene)
     {
         foreach (string name in heldInactive) Engine.FindAny(name).SetActive(false);
@@ -104,6 +107,7 @@ public static class Host
         Engine.Reset();
         Engine.ArrayLengths.Clear();
         foreach (var entry in arrayLengths) Engine.ArrayLengths[entry.Key] = entry.Value;
+        Engine.MadeByScripts.UnionWith(madeByScripts);
         Engine.BuildOrder.Clear();
         Engine.BuildOrder.AddRange(BuildOrder());
         Engine.SceneLoader = Fill;

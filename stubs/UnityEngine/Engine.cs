@@ -22,6 +22,8 @@ namespace UnityEngine
         public static readonly List<string> BuildOrder = new List<string>();
         public static readonly Dictionary<string, int> ArrayLengths = new Dictionary<string, int>();
         public static Action<string> SceneLoader;
+        // Names of objects only the scripts make (new GameObject), never the scene: Find gives null while there is none.
+        public static readonly HashSet<string> MadeByScripts = new HashSet<string>();
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();

@@ -80,7 +80,7 @@ namespace UnityEngine
                 if (go.active) return go;
                 found = go;
             }
-            return found == null ? new GameObject(name) : null;
+            return found == null && !Engine.MadeByScripts.Contains(name) ? new GameObject(name) : null;
         }
 
         public void SetActive(bool value)
