@@ -25,6 +25,8 @@ public static class Host
     public static IEnumerable<KeyValuePair<string, string>> SceneTable(string scene)
     {
         yield return Pair("UIManager", "UIManager");
+        // AdManager is on "Ad" in each scene; the title's comes after LoadXml, whose settings its Awake reads.
+        if (scene != "Title") yield return Pair("Ad", "AdManager");
         if (scene == "Title")
         {
             yield return Pair("TitleManager", "TitleManager");
@@ -73,6 +75,9 @@ public static class Host
     // Renderers every scene holds switched off: the item box's four slots start empty (ItemManager reads a shown slot as full).
     static readonly string[] heldHidden = { "UseItem1", "UseItem2", "UseItem3", "UseItem4" };
 
+    // Objects only the scripts make, never the scene: AdWebViewIcon makes its webview once, when Find gives none.
+    static readonly string[] madeByScripts = { "webViewObjectIcon" };
+
     static void Fill(string scene)
     {
         foreach (string name in heldInactive) Engine.FindAny(name).SetActive(false);
@@ -83,7 +88,9 @@ public static class Host
         {
             GameObject go = Engine.FindAny(entry.Key);
             Type type = Type.GetType(entry.Value + ", Game") ?? Type.GetType(entry.Value + ", Stubs");
-            if (Engine.Attached(go, type) == null) go.AddComponent(type);
+            Component c = Engine.Attached(go, type) ?? go.AddComponent(type);
+            foreach (var v in inspectorValues.Where(v => v.Key.StartsWith(entry.Value + ".")))
+                type.GetField(v.Key.Substring(entry.Value.Length + 1)).SetValue(c, v.Value);
         }
     }
 
@@ -103,6 +110,14 @@ public static class Host
         { "GameManager_St6.mashHole", "UpSetMash" },
     };
 
+    // Values the scene's inspector gives (script.field = value): the ad parts each "Ad" drives and the sprites they sit on.
+    static readonly Dictionary<string, object> inspectorValues = new Dictionary<string, object>
+    {
+        { "AdManager.IconControll", true }, { "AdManager.BannerControll", true }, { "AdManager.BigBannerControll", true },
+        { "AdManager.TargetIconBaseName", "AdIconFrame" }, { "AdManager.TargetBannerBaseName", "FooterBannerBase" },
+        { "AdManager.TargetBannerBaseName2", "FooterBannerBase2" }, { "AdManager.TargetBigBannerBaseName", "FooterBannerBase" },
+    };
+
     public static void Start()
     {
         Engine.Reset();
@@ -110,6 +125,7 @@ public static class Host
         foreach (var entry in arrayLengths) Engine.ArrayLengths[entry.Key] = entry.Value;
         Engine.ObjectNames.Clear();
         foreach (var entry in objectNames) Engine.ObjectNames[entry.Key] = entry.Value;
+        Engine.MadeByScripts.UnionWith(madeByScripts);
         Engine.BuildOrder.Clear();
         Engine.BuildOrder.AddRange(BuildOrder());
         Engine.SceneLoader = Fill;

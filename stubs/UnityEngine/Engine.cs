@@ -24,6 +24,8 @@ namespace UnityEngine
         // Object a field is filled from when the scene names it otherwise than after the field (type.field = name).
         public static readonly Dictionary<string, string> ObjectNames = new Dictionary<string, string>();
         public static Action<string> SceneLoader;
+        // Names of objects only the scripts make (new GameObject), never the scene: Find gives null while there is none.
+        public static readonly HashSet<string> MadeByScripts = new HashSet<string>();
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
