@@ -64,12 +64,13 @@ public class SceneTests
     }
 
     [Theory]
-    [InlineData("TrueEnd", 30)]
-    [InlineData("BadEnd", 12)]
-    [InlineData("AnotherEnd", 20)]
-    public void OtherEndingsPlayToTheirHomeButtonAndReturnToTitle(string ending, int seconds)
+    [InlineData("TrueEnd", 35, "お姉さんは優しく\n微笑んでアリスの話を\n聞いてくれました。")]
+    [InlineData("BadEnd", 12, "女王様の問題を解くには\nもう一度、4つの部屋に戻って\nヒントを探してみるといいにゃ")]
+    [InlineData("AnotherEnd", 20, "そしてアリスも\n不思議の国と共に\nいつまでも・・・")]
+    public void OtherEndingsPlayToTheirHomeButtonAndReturnToTitle(string ending, int seconds, string lastLine)
     {
         Play.Run("load " + ending, "wait " + seconds);
+        Assert.Equal(lastLine, Play.Label("WordsText"));
         Assert.True(Engine.FindAny("BtnHome").collider.enabled);
         Play.Then("send " + ending + " SceneChange", "wait 6");
         Assert.Equal("Title", Application.loadedLevelName);
