@@ -20,6 +20,8 @@ static class Play
         foreach (string c in commands) Host.Execute(c);
     }
 
+    public static string[] Taps(string name, int times) { return Enumerable.Repeat("tap " + name, times).ToArray(); }
+
     public static bool Printed(string line) { return Engine.Log.Contains(line); }
 
     public static string Label(string name) { return Engine.FindAny(name).GetComponent<UILabel>().text; }

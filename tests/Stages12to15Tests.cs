@@ -7,8 +7,6 @@ public class Stages12to15Tests
 {
     const string ClearClip = "[animation] ClearAnimation ClearAnimationLight";
 
-    static string[] Taps(string name, int times) { return Enumerable.Repeat("tap " + name, times).ToArray(); }
-
     static void Start(int stage) { Play.Run("load st" + stage, "wait 1.5", "tap WordsClose"); }
 
     // The clear clip has played: its last event, the clear line closed, the clear button.
@@ -28,7 +26,7 @@ public class Stages12to15Tests
     {
         Start(12);
         Play.Then("tap Gimmic_UpTeaPot");
-        Play.Then(Taps("TenkeyBtn1", 6).Concat(Taps("TenkeyBtn3", 8)).ToArray());
+        Play.Then(Play.Taps("TenkeyBtn1", 6).Concat(Play.Taps("TenkeyBtn3", 8)).ToArray());
         Assert.Equal("8", Play.Sprite("TenkeyNo3"));
         Assert.False(Play.Printed(ClearClip));
         Play.Then("tap TenkeyBtn3", "wait 1.5");
@@ -63,7 +61,7 @@ public class Stages12to15Tests
     {
         Start(14);
         Play.Then("sprite Item0 up_memo_news", "sprite Item1 up_feather", "tap Charactor_HatMan");
-        Play.Then(Taps("WordsAdbance", 3));
+        Play.Then(Play.Taps("WordsAdbance", 3));
         Play.Then("tap WordsClose", "tap BtnClose2", "tap Gimmic_UpHourGlass", "tap UseItem2", "tap SetFeater");
         Play.Then("tap BtnColliderN", "tap BtnColliderW");
         Assert.Equal("違うみたいね・・・", Play.Label("WordsText"));
@@ -79,12 +77,12 @@ public class Stages12to15Tests
     {
         Start(15);
         Play.Then("sprite Item0 item_glass_bease_02", "sprite Item1 item_glass_bease_04", "sprite Item2 item_glass_bease_07", "tap Charactor_Rat");
-        Play.Then(Taps("WordsAdbance", 4));
+        Play.Then(Play.Taps("WordsAdbance", 4));
         Play.Then("tap WordsClose", "tap Gimmic_UpRoseTea", "tap UseItem1", "tap SetGlassBall", "tap UseItem2", "tap SetGlassBall", "tap UseItem3", "tap SetGlassBall");
         Assert.False(Play.Active("Rat"));
         Assert.False(Play.Active("SetGlassBall"));
         Play.Then("tap BtnClose", "tap Gimmic_UpCakeBox");
-        Play.Then(Taps("TenkeyBtn0", 2).Concat(Taps("TenkeyBtn1", 4)).Concat(Taps("TenkeyBtn2", 6)).ToArray());
+        Play.Then(Play.Taps("TenkeyBtn0", 2).Concat(Play.Taps("TenkeyBtn1", 4)).Concat(Play.Taps("TenkeyBtn2", 6)).ToArray());
         Assert.False(Play.Printed(ClearClip));
         Play.Then("tap TenkeyBtn2", "wait 3");
         Assert.True(Play.Printed(ClearClip));

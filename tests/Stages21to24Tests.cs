@@ -5,8 +5,6 @@ using Xunit;
 // Stages 21-24 played from their start to the clear, each with one wrong move refused on the way.
 public class Stages21to24Tests
 {
-    static string[] Taps(string name, int times) { return Enumerable.Repeat("tap " + name, times).ToArray(); }
-
     // The clear clip's end, the clear line closed, the clear button: the stage is stored and the Joint shown.
     static void Clears(int stage, params string[] lines)
     {
@@ -42,11 +40,11 @@ public class Stages21to24Tests
         Play.Run("load st22", "wait 1.5", "tap WordsAdbance", "tap WordsAdbance", "tap WordsAdbance", "tap WordsAdbance", "tap WordsAdbance", "tap WordsClose",
             "sprite Item1 coin", "tap Charactor_MoonRabbit", "tap WordsAdbance", "tap WordsAdbance", "tap WordsClose", "tap BtnClose2",
             "tap Gimmic_UpWarpShelfTop", "tap UseItem1", "tap Nail0", "tap Nail1", "tap Nail2", "tap Nail3", "tap BtnClose", "tap Gimmic_UpEvilClockBelly");
-        Play.Then(Taps("ClockPinBtnSeccond", 6));
-        Play.Then(Taps("ClockPinBtnLong", 5));
-        Play.Then(Taps("ClockPinBtnShort", 5));
+        Play.Then(Play.Taps("ClockPinBtnSeccond", 6));
+        Play.Then(Play.Taps("ClockPinBtnLong", 5));
+        Play.Then(Play.Taps("ClockPinBtnShort", 5));
         Assert.False(Play.Printed("[audio] Match"));
-        Play.Then(Taps("ClockPinBtnLong", 11));
+        Play.Then(Play.Taps("ClockPinBtnLong", 11));
         Play.Then("wait 2", "sprite Item0 up_kagi_gray", "tap Item0", "tap BtnClose2", "tap UseItem1", "tap OpenDoor", "wait 1.5");
         Assert.Equal("up_tokei_kaba_02", Play.Sprite("ClockCover"));
         Assert.Equal("up_yugami_tana_02", Play.Sprite("WarpShelfDoor"));
@@ -64,9 +62,9 @@ public class Stages21to24Tests
             "tap Gimmic_UpWarpDoor", "tap UseItem1", "tap SetWarpDoornub", "wait 1.5", "tap UseItem2", "tap WarpDoorDust", "wait 2");
         Assert.Equal("up_door_2", Play.Sprite("WarpDoor"));
         Assert.False(Play.Active("WarpDoorDust"));
-        Play.Then(Taps("TenkeyBtn0", 7));
-        Play.Then(Taps("TenkeyBtn1", 2));
-        Play.Then(Taps("TenkeyBtn2", 3));
+        Play.Then(Play.Taps("TenkeyBtn0", 7));
+        Play.Then(Play.Taps("TenkeyBtn1", 2));
+        Play.Then(Play.Taps("TenkeyBtn2", 3));
         Play.Then("wait 1.5");
         Clears(23);
     }
@@ -81,7 +79,7 @@ public class Stages21to24Tests
         Assert.Equal(0f, Engine.FindAny("WhiteRabbit").GetComponent<tk2dSprite>().color.r);
         Play.Then("tap WhiteRabbit0", "wait 2.5");
         Assert.Equal("serif_chara_usagi_03", Play.Sprite("WhiteRabbit"));
-        Clears(24, Taps("WordsAdbance", 7));
+        Clears(24, Play.Taps("WordsAdbance", 7));
         Assert.Equal("出口がないわ！！！", Play.Label("WordsText"));
     }
 }

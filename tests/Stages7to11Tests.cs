@@ -5,8 +5,6 @@ using Xunit;
 // Stages 7 to 11, each from its load to the clear, with one wrong move refused on the way.
 public class Stages7to11Tests
 {
-    static string[] Taps(string name, int times) { return Enumerable.Repeat("tap " + name, times).ToArray(); }
-
     // The clear clip ends, the clear line is closed, the clear button stores the clear and shows the Joint.
     static void Clear(int stage)
     {
@@ -27,7 +25,7 @@ public class Stages7to11Tests
         Assert.Equal("何かの模様が見えるわね・・・", Play.Label("WordsText"));
         Play.Then("tap Gimmic_UpRoadHole", "tap Soil");
         Assert.Equal("ここから光が出てるわ！", Play.Label("WordsText"));
-        Play.Then(Taps("RotateBtn0", 2).Concat(Taps("RotateBtn1", 2)).Concat(Taps("RotateBtn5", 2)).Append("wait 3").ToArray());
+        Play.Then(Play.Taps("RotateBtn0", 2).Concat(Play.Taps("RotateBtn1", 2)).Concat(Play.Taps("RotateBtn5", 2)).Append("wait 3").ToArray());
         Assert.Equal("chara_tyesha_cat", Play.Sprite("ChangeSpriteImage1"));
         Clear(7);
     }
@@ -38,8 +36,8 @@ public class Stages7to11Tests
         Play.Run("load st8", "wait 1.5", "tap WordsClose", "sprite Item0 item_memo_st08", "tap Charactor_Cat", "tap WordsClose",
             "tap BtnClose2", "tap BgButtle2");
         Assert.Equal("item_memo_st08", Play.Sprite("UseItem1"));
-        Play.Then(new[] { "tap BottomGlassBtn0" }.Concat(Taps("BottomGlassBtn1", 2)).Concat(Taps("TopGlassBtn2", 4))
-            .Concat(Taps("BottomGlassBtn3", 3)).Append("tap TopGlassBtn4").Concat(Taps("BottomGlassBtn5", 4)).ToArray());
+        Play.Then(new[] { "tap BottomGlassBtn0" }.Concat(Play.Taps("BottomGlassBtn1", 2)).Concat(Play.Taps("TopGlassBtn2", 4))
+            .Concat(Play.Taps("BottomGlassBtn3", 3)).Append("tap TopGlassBtn4").Concat(Play.Taps("BottomGlassBtn5", 4)).ToArray());
         Assert.False(Play.Printed("[audio] Match"));
         Assert.False(Engine.FindAny("FlagManager").GetComponent<FlagManager>().Flag["ビン開"]);
         Play.Then("tap BottomGlassBtn5", "wait 8");
@@ -51,7 +49,7 @@ public class Stages7to11Tests
     public void Stage9FlowerCountOnThePostDialClear()
     {
         Play.Run(new[] { "load st9", "wait 1.5", "tap WordsClose", "tap Gimmic_UpFlower", "tap BtnClose", "tap Gimmic_UpPost" }
-            .Concat(Taps("PostBtn0", 6)).Concat(Taps("PostBtn1", 5)).Concat(Taps("PostBtn2", 7)).Concat(Taps("PostBtn3", 5)).ToArray());
+            .Concat(Play.Taps("PostBtn0", 6)).Concat(Play.Taps("PostBtn1", 5)).Concat(Play.Taps("PostBtn2", 7)).Concat(Play.Taps("PostBtn3", 5)).ToArray());
         Assert.Equal("5", Play.Sprite("Number3"));
         Assert.False(Play.Printed("[audio] Match"));
         Play.Then("tap PostBtn3", "wait 2");
@@ -63,7 +61,7 @@ public class Stages7to11Tests
     public void Stage10ColourButtonsInTheNestClear()
     {
         Play.Run(new[] { "load st10", "wait 1.5", "tap WordsClose", "tap Gimmic_UpHouse" }
-            .Concat(Taps("ColorBtn0", 3)).Concat(Taps("ColorBtn1", 6)).Append("tap ColorBtn2").Concat(Taps("ColorBtn3", 3)).ToArray());
+            .Concat(Play.Taps("ColorBtn0", 3)).Concat(Play.Taps("ColorBtn1", 6)).Append("tap ColorBtn2").Concat(Play.Taps("ColorBtn3", 3)).ToArray());
         Assert.True(Engine.FindAny("ColorBtn3").collider.enabled);
         Play.Then("tap ColorBtn3", "wait 3");
         Assert.False(Engine.FindAny("ColorBtn3").collider.enabled);
@@ -74,7 +72,7 @@ public class Stages7to11Tests
     [Fact]
     public void Stage11PipeFromTheCaterpillarOpensTheDrawerClear()
     {
-        Play.Run(new[] { "load st11", "wait 1.5" }.Concat(Taps("WordsAdbance", 6)).Concat(new[] { "tap WordsClose",
+        Play.Run(new[] { "load st11", "wait 1.5" }.Concat(Play.Taps("WordsAdbance", 6)).Concat(new[] { "tap WordsClose",
             "sprite Item0 up_pipe", "tap Charactor_Caterpillar", "tap WordsClose", "tap BtnClose2", "tap Gimmic_UpUnderBox", "tap SetPipe" }).ToArray());
         Assert.True(Play.Printed("[label] WordsText: お誘いありがとう、皆がお茶会を\n続けられるように色を探してみるわ"));
         Assert.True(Play.Active("SetPipe"));
