@@ -267,7 +267,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsNotSerialized) continue;
+                    if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsDefined(typeof(NonSerializedAttribute))) continue;
                     Type ft = f.FieldType;
                     string objectName;
                     if (!ObjectNames.TryGetValue(type.Name + "." + f.Name, out objectName)) objectName = char.ToUpper(f.Name[0]) + f.Name.Substring(1);
@@ -310,7 +310,7 @@ namespace UnityEngine
             }
             if (typeof(Component).IsAssignableFrom(type)) return FindAny(objectName).GetComponent(type);
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
-            if (type.IsClass && type.IsSerializable && !typeof(Object).IsAssignableFrom(type)) return Activator.CreateInstance(type);
+            if (type.IsClass && type.IsDefined(typeof(SerializableAttribute)) && !typeof(Object).IsAssignableFrom(type)) return Activator.CreateInstance(type);
             return null;
         }
     }
