@@ -22,6 +22,17 @@ static class Play
 
     public static string[] Taps(string name, int times) { return Enumerable.Repeat("tap " + name, times).ToArray(); }
 
+    // The clear clip's last event, any more clear lines, the clear line closed and the clear button: the stage is saved as cleared.
+    public static void Clears(int stage, params string[] lines)
+    {
+        Then("wait 5", "send ClearAnimation CallEndedAnimeMethod");
+        Then(lines);
+        Then("tap WordsClose", "tap ClearBtn", "wait 0.5");
+        Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage" + stage));
+        Assert.True(Active("Joint"));
+        Assert.DoesNotContain(Engine.Log, l => l.StartsWith("[exception]"));
+    }
+
     public static bool Printed(string line) { return Engine.Log.Contains(line); }
 
     public static string Label(string name) { return Engine.FindAny(name).GetComponent<UILabel>().text; }

@@ -9,17 +9,6 @@ public class Stages12to15Tests
 
     static void Start(int stage) { Play.Run("load st" + stage, "wait 1.5", "tap WordsClose"); }
 
-    // The clear clip has played: its last event, the clear line closed, the clear button.
-    static void EndsInClear(int stage)
-    {
-        Play.Then("wait 3", "send ClearAnimation CallEndedAnimeMethod");
-        Assert.Equal("色が戻ったわ！", Play.Label("WordsText"));
-        Assert.Equal("", PlayerPrefs.GetString("ClearStage" + stage));
-        Play.Then("tap WordsClose", "tap ClearBtn", "wait 0.5");
-        Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage" + stage));
-        Assert.True(Play.Active("Joint"));
-        Assert.DoesNotContain(Engine.Log, line => line.StartsWith("[exception]"));
-    }
 
     [Fact]
     public void Stage12TeapotDialOpensOnlyAt0609()
@@ -32,7 +21,7 @@ public class Stages12to15Tests
         Play.Then("tap TenkeyBtn3", "wait 1.5");
         Assert.Equal("正解のようね！！", Play.Label("WordsText"));
         Assert.True(Play.Printed(ClearClip));
-        EndsInClear(12);
+        Play.Clears(12);
     }
 
     [Fact]
@@ -53,7 +42,7 @@ public class Stages12to15Tests
         Play.Then("tap UseItem1", "tap UseItem1", "tap UseItem2", "tap SetCup", "wait 1.5");
         Assert.True(Play.Printed("[label] WordsText: 吊り合ったみたいね"));
         Assert.True(Play.Printed(ClearClip));
-        EndsInClear(13);
+        Play.Clears(13);
     }
 
     [Fact]
@@ -69,7 +58,7 @@ public class Stages12to15Tests
         Play.Then("tap BtnColliderN", "tap BtnColliderE", "tap BtnColliderW", "tap BtnColliderS", "wait 2");
         Assert.Equal("up_suna_lamp_02", Play.Sprite("Lamp3"));
         Assert.True(Play.Printed(ClearClip));
-        EndsInClear(14);
+        Play.Clears(14);
     }
 
     [Fact]
@@ -86,6 +75,6 @@ public class Stages12to15Tests
         Assert.False(Play.Printed(ClearClip));
         Play.Then("tap TenkeyBtn2", "wait 3");
         Assert.True(Play.Printed(ClearClip));
-        EndsInClear(15);
+        Play.Clears(15);
     }
 }

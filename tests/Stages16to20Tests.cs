@@ -5,16 +5,6 @@ using Xunit;
 // Stages 16 to 20, each played from its start to the clear, with one wrong move refused on the way.
 public class Stages16to20Tests
 {
-    // The clear clip's end, the clear line closed, the clear button: the stage is stored and the Joint shown.
-    static void PlayToClear(int stage)
-    {
-        Play.Then("wait 5", "send ClearAnimation CallEndedAnimeMethod");
-        Assert.Equal("色が戻ったわ！", Play.Label("WordsText"));
-        Play.Then("tap WordsClose", "tap ClearBtn", "wait 2");
-        Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage" + stage));
-        Assert.True(Play.Active("Joint"));
-        Assert.DoesNotContain(Engine.Log, line => line.StartsWith("[exception]"));
-    }
 
     [Fact]
     public void Stage16PaintsTheRosesInTheLidsOrderAfterAWrongOrderIsUndone()
@@ -30,7 +20,7 @@ public class Stages16to20Tests
         Assert.Equal("rose_01_1", Play.Sprite("RoseFlower6"));
         foreach (int rose in new[] { 6, 3, 4, 5, 0, 1, 2 }) Play.Then("tap RoseFlower" + rose);
         Assert.Equal("正解のようね！！", Play.Label("WordsText"));
-        PlayToClear(16);
+        Play.Clears(16);
     }
 
     [Fact]
@@ -47,7 +37,7 @@ public class Stages16to20Tests
         Assert.False(Play.Printed("[audio] Match"));
         Play.Then(Play.Taps("StainBtn6", 8));
         Assert.Equal("正解のようね！！", Play.Label("WordsText"));
-        PlayToClear(17);
+        Play.Clears(17);
     }
 
     [Fact]
@@ -61,7 +51,7 @@ public class Stages16to20Tests
         Assert.False(Play.Printed("[audio] Match"));
         Play.Then("tap TenkeyBtn0", "wait 2");
         Assert.Equal("up_crown_02_gray", Play.Sprite("Crown0"));
-        PlayToClear(18);
+        Play.Clears(18);
     }
 
     [Fact]
@@ -76,7 +66,7 @@ public class Stages16to20Tests
         Play.Then(Play.Taps("HeartBtn7", 5));
         Play.Then("wait 2.5");
         Assert.Equal("up_box", Play.Sprite("HeartBox"));
-        PlayToClear(19);
+        Play.Clears(19);
     }
 
     [Fact]
@@ -94,6 +84,6 @@ public class Stages16to20Tests
         Assert.Equal("2", Play.Sprite("TenkeyNo3"));
         Play.Then("wait 2.5");
         Assert.True(Play.Active("BackStorageCover1"));
-        PlayToClear(20);
+        Play.Clears(20);
     }
 }

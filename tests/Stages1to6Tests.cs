@@ -9,17 +9,6 @@ public class Stages1to6Tests
 
     static void Times(int n, string command) { Play.Then(Enumerable.Repeat(command, n).ToArray()); }
 
-    // The clear clip's end, its lines read and closed, the clear button: ClearStage<N> stored and the Joint shown.
-    static void Clear(int stage, int moreLines)
-    {
-        Assert.True(Play.Printed(ClearClip));
-        Play.Then("send ClearAnimation CallEndedAnimeMethod");
-        Times(moreLines, "tap WordsAdbance");
-        Play.Then("tap WordsClose", "tap ClearBtn", "wait 0.1");
-        Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage" + stage));
-        Assert.True(Play.Active("Joint"));
-        Assert.DoesNotContain(Engine.Log, line => line.StartsWith("[exception]"));
-    }
 
     // After the wrong move the object is still shut; the right one opens it.
     static void ShutThenOpened(string name, string sprite, params string[] rightMove)
@@ -47,7 +36,7 @@ public class Stages1to6Tests
         Assert.False(Play.Active("NotFallKey"));
         Play.Then("sprite Item0 up_kagi_gray", "tap Item0", "tap BtnClose2", "tap Gimmic_UpBook", "tap Book");
         ShutThenOpened("BgBook", "obj_hon_02_gray", "tap UseItem1", "tap Book", "wait 1.1");
-        Clear(1, 1);
+        Play.Clears(1, Play.Taps("WordsAdbance", 1));
     }
 
     [Fact]
@@ -57,7 +46,7 @@ public class Stages1to6Tests
         Times(3, "tap UpTenkeyBtn0");
         Play.Then("tap UpTenkeyBtn1", "tap UpTenkeyBtn2", "wait 2.5");
         ShutThenOpened("WallCloset", "up_kabe_todana_02", "tap DownTenkeyBtn2", "tap DownTenkeyBtn2", "wait 2.5");
-        Clear(2, 0);
+        Play.Clears(2);
     }
 
     [Fact]
@@ -69,7 +58,7 @@ public class Stages1to6Tests
         ShutThenOpened("BlownShelf", "up_tyairo_tana_gray_02", "tap BTenkeyBtn2", "tap BTenkeyBtn2", "tap BTenkeyBtn2", "wait 1");
         Play.Then("sprite Item0 up_matti_gray", "tap Item0", "tap BtnClose2", "tap BtnClose", "tap Gimmic_UpCandle",
             "tap UseItem1", "tap SetFire", "wait 1");
-        Clear(4, 0);
+        Play.Clears(4);
     }
 
     [Fact]
@@ -84,7 +73,7 @@ public class Stages1to6Tests
         Assert.Equal("up_hako_02", Play.Sprite("Box"));
         Play.Then("tap BtnClose", "wait 2");
         Assert.Equal("anime_chara_doanobu_01", Play.Sprite("DoorCharacter"));
-        Clear(5, 0);
+        Play.Clears(5);
     }
 
     static void Place(params int[] slots)
@@ -104,6 +93,6 @@ public class Stages1to6Tests
         Assert.Equal("set_kinoko_03_gray", Play.Sprite("UseItem1"));
         Place(4, 3, 1, 2);
         Play.Then("wait 3");
-        Clear(6, 0);
+        Play.Clears(6);
     }
 }

@@ -5,16 +5,6 @@ using Xunit;
 // Stages 21-24 played from their start to the clear, each with one wrong move refused on the way.
 public class Stages21to24Tests
 {
-    // The clear clip's end, the clear line closed, the clear button: the stage is stored and the Joint shown.
-    static void Clears(int stage, params string[] lines)
-    {
-        Play.Then("send ClearAnimation CallEndedAnimeMethod");
-        Play.Then(lines);
-        Play.Then("tap WordsClose", "tap ClearBtn", "wait 0.5");
-        Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage" + stage));
-        Assert.True(Play.Active("Joint"));
-        Assert.DoesNotContain(Engine.Log, l => l.StartsWith("[exception]"));
-    }
 
     [Fact]
     public void Stage21SetsFourJewelsAfterThePotLidTurnsLeftRightLeftLeftRight()
@@ -31,7 +21,7 @@ public class Stages21to24Tests
         Play.Then("sprite Item2 Item_jewel_03", "tap Item2", "tap BtnClose2", "tap BtnClose",
             "tap UseItem2", "tap SetJewel0", "tap UseItem1", "tap SetJewel1", "tap UseItem4", "tap SetJewel2", "tap UseItem3", "tap SetJewel3", "wait 1.5");
         Assert.Equal("glassdoor_open", Play.Sprite("Door"));
-        Clears(21);
+        Play.Clears(21);
     }
 
     [Fact]
@@ -48,7 +38,7 @@ public class Stages21to24Tests
         Play.Then("wait 2", "sprite Item0 up_kagi_gray", "tap Item0", "tap BtnClose2", "tap UseItem1", "tap OpenDoor", "wait 1.5");
         Assert.Equal("up_tokei_kaba_02", Play.Sprite("ClockCover"));
         Assert.Equal("up_yugami_tana_02", Play.Sprite("WarpShelfDoor"));
-        Clears(22);
+        Play.Clears(22);
     }
 
     [Fact]
@@ -66,7 +56,7 @@ public class Stages21to24Tests
         Play.Then(Play.Taps("TenkeyBtn1", 2));
         Play.Then(Play.Taps("TenkeyBtn2", 3));
         Play.Then("wait 1.5");
-        Clears(23);
+        Play.Clears(23);
     }
 
     [Fact]
@@ -79,7 +69,7 @@ public class Stages21to24Tests
         Assert.Equal(0f, Engine.FindAny("WhiteRabbit").GetComponent<tk2dSprite>().color.r);
         Play.Then("tap WhiteRabbit0", "wait 2.5");
         Assert.Equal("serif_chara_usagi_03", Play.Sprite("WhiteRabbit"));
-        Clears(24, Play.Taps("WordsAdbance", 7));
+        Play.Clears(24, Play.Taps("WordsAdbance", 7));
         Assert.Equal("出口がないわ！！！", Play.Label("WordsText"));
     }
 }

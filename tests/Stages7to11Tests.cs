@@ -5,14 +5,6 @@ using Xunit;
 // Stages 7 to 11, each from its load to the clear, with one wrong move refused on the way.
 public class Stages7to11Tests
 {
-    // The clear clip ends, the clear line is closed, the clear button stores the clear and shows the Joint.
-    static void Clear(int stage)
-    {
-        Play.Then("send ClearAnimation CallEndedAnimeMethod", "tap WordsClose", "tap ClearBtn", "wait 0.1");
-        Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage" + stage));
-        Assert.True(Play.Active("Joint"));
-        Assert.DoesNotContain(Engine.Log, l => l.StartsWith("[exception]"));
-    }
 
     [Fact]
     public void Stage7CandleOnTheTreeSoilAwayAndRotationsClear()
@@ -27,7 +19,7 @@ public class Stages7to11Tests
         Assert.Equal("ここから光が出てるわ！", Play.Label("WordsText"));
         Play.Then(Play.Taps("RotateBtn0", 2).Concat(Play.Taps("RotateBtn1", 2)).Concat(Play.Taps("RotateBtn5", 2)).Append("wait 3").ToArray());
         Assert.Equal("chara_tyesha_cat", Play.Sprite("ChangeSpriteImage1"));
-        Clear(7);
+        Play.Clears(7);
     }
 
     [Fact]
@@ -42,7 +34,7 @@ public class Stages7to11Tests
         Assert.False(Engine.FindAny("FlagManager").GetComponent<FlagManager>().Flag["ビン開"]);
         Play.Then("tap BottomGlassBtn5", "wait 8");
         Assert.True(Engine.FindAny("Spider1").renderer.enabled);
-        Clear(8);
+        Play.Clears(8);
     }
 
     [Fact]
@@ -54,7 +46,7 @@ public class Stages7to11Tests
         Assert.False(Play.Printed("[audio] Match"));
         Play.Then("tap PostBtn3", "wait 2");
         Assert.False(Play.Active("Tenkey"));
-        Clear(9);
+        Play.Clears(9);
     }
 
     [Fact]
@@ -66,7 +58,7 @@ public class Stages7to11Tests
         Play.Then("tap ColorBtn3", "wait 3");
         Assert.False(Engine.FindAny("ColorBtn3").collider.enabled);
         Assert.Equal("chara_imomusi", Play.Sprite("Catterpiller"));
-        Clear(10);
+        Play.Clears(10);
     }
 
     [Fact]
@@ -81,6 +73,6 @@ public class Stages7to11Tests
         Assert.Equal("ピッタリはまったわ！！", Play.Label("WordsText"));
         Play.Then("tap OpenPipe", "wait 2.5");
         Assert.True(Engine.FindAny("MultiplyImage").renderer.enabled);
-        Clear(11);
+        Play.Clears(11);
     }
 }
