@@ -27,32 +27,16 @@ public class GoTween : AbstractGoTween
     // Moves the target one frame on; returns true when the tween is over.
     internal bool Step(float deltaTime)
     {
-        if (!config.HasEndPosition)
-        {
-            return true;
-        }
         if (!started)
         {
             started = true;
             start = target.localPosition;
-            end = config.EndPosition;
-            if (config.IsRelative)
-            {
-                end = new Vector3(start.x + end.x, start.y + end.y, start.z + end.z);
-            }
+            end = config.IsRelative ? start + config.EndPosition : config.EndPosition;
         }
         elapsed += deltaTime;
         float t = duration > 0f ? elapsed / duration : 1f;
-        if (t >= 1f)
-        {
-            target.localPosition = end;
-            return true;
-        }
-        target.localPosition = new Vector3(
-            start.x + (end.x - start.x) * t,
-            start.y + (end.y - start.y) * t,
-            start.z + (end.z - start.z) * t);
-        return false;
+        target.localPosition = t >= 1f ? end : start + (end - start) * t;
+        return t >= 1f;
     }
 
     internal bool TargetGone
@@ -71,14 +55,12 @@ public class GoTween : AbstractGoTween
 
 public class GoTweenConfig
 {
-    internal bool HasEndPosition;
     internal Vector3 EndPosition;
     internal bool IsRelative;
     internal System.Action<AbstractGoTween> OnComplete;
 
     public GoTweenConfig localPosition(Vector3 endValue, bool isRelative = false)
     {
-        HasEndPosition = true;
         EndPosition = endValue;
         IsRelative = isRelative;
         return this;

@@ -22,20 +22,10 @@ public class tk2dBaseSprite : MonoBehaviour
     const float SpriteSize = 100f;
 
     string spriteName = "";
-    Color spriteColor = new Color(1f, 1f, 1f, 1f);
-    Vector3 spriteScale = new Vector3(1f, 1f, 1f);
 
-    public Color color
-    {
-        get { return spriteColor; }
-        set { spriteColor = value; }
-    }
+    public Color color { get; set; } = Color.white;
 
-    public Vector3 scale
-    {
-        get { return spriteScale; }
-        set { spriteScale = value; }
-    }
+    public Vector3 scale { get; set; } = Vector3.one;
 
     public tk2dSpriteCollectionData Collection { get; set; }
 
@@ -67,7 +57,7 @@ public class tk2dBaseSprite : MonoBehaviour
 
     public Bounds GetUntrimmedBounds()
     {
-        Vector3 size = new Vector3(SpriteSize * spriteScale.x, SpriteSize * spriteScale.y, 0f);
+        Vector3 size = new Vector3(SpriteSize * scale.x, SpriteSize * scale.y, 0f);
         return new Bounds(transform.position, size);
     }
 
