@@ -24,18 +24,16 @@ public class StandInGameServer
     // The request lines so far; the server adds under lock (Received), so lock it too to read while it runs.
     public readonly List<string> Received = new List<string>();
 
-    StandInGameServer(int port, string settingsPath)
+    StandInGameServer(int port)
     {
-        this.settingsPath = settingsPath ?? Path.Combine(AppContext.BaseDirectory, "settings.xml");
+        settingsPath = Path.Combine(AppContext.BaseDirectory, "settings.xml");
         listener = new TcpListener(IPAddress.Loopback, port);
     }
 
     // port 0 takes any free port; Port tells which.
-    public static StandInGameServer Start(int port) { return Start(port, null); }
-
-    public static StandInGameServer Start(int port, string settingsPath)
+    public static StandInGameServer Start(int port)
     {
-        var server = new StandInGameServer(port, settingsPath);
+        var server = new StandInGameServer(port);
         server.listener.Start();
         server.Port = ((IPEndPoint)server.listener.LocalEndpoint).Port;
         Task.Run(server.AcceptLoop);
@@ -83,8 +81,6 @@ public class StandInGameServer
                 }
                 headers.TryGetValue("Content-Length", out var lengthText);
                 int length = int.TryParse(lengthText, out var l) ? l : 0;
-                if (headers.TryGetValue("Expect", out var expect) && expect.StartsWith("100"))
-                    await stream.WriteAsync(Encoding.ASCII.GetBytes("HTTP/1.1 100 Continue\r\n\r\n"));
                 var body = new MemoryStream();
                 body.Write(all, headerEnd + 4, all.Length - headerEnd - 4);
                 while (body.Length < length)
@@ -97,20 +93,17 @@ public class StandInGameServer
                 var target = requestLine.Length > 1 ? requestLine[1] : "/";
                 var uri = target.StartsWith("/") ? new Uri("http://localhost" + target) : new Uri(target);
                 var fields = ParseUrlEncoded(uri.Query.TrimStart('?'));
-                headers.TryGetValue("Content-Type", out var contentType);
-                fields.AddRange(ParseBody(body.ToArray(), contentType ?? ""));
+                fields.AddRange(ParseUrlEncoded(Encoding.UTF8.GetString(body.ToArray()).Trim()));
                 var form = string.Join("&", fields.Select(f => f.Key + "=" + f.Value));
                 var entry = form.Length > 0 ? uri.AbsolutePath + " " + form : uri.AbsolutePath;
                 lock (Received) Received.Add(entry);
                 Console.Out.WriteLine("[server] " + entry);
 
-                int status = 200;
                 string type = "text/plain; charset=utf-8", answer = "OK";
                 if (uri.AbsolutePath.EndsWith("/init_and.php"))
                 {
                     type = "text/xml; charset=utf-8";
-                    try { answer = File.ReadAllText(settingsPath); }
-                    catch (IOException e) { status = 500; type = "text/plain; charset=utf-8"; answer = e.Message; }
+                    answer = File.ReadAllText(settingsPath);
                 }
                 else if (uri.AbsolutePath.EndsWith("/str_a.php"))
                 {
@@ -118,7 +111,7 @@ public class StandInGameServer
                     answer = "『脱出ゲーム 不思議の国のアリス』で" + point + "点を獲得しました！ #脱出ゲーム";
                 }
                 var payload = Encoding.UTF8.GetBytes(answer);
-                var head = "HTTP/1.1 " + status + (status == 200 ? " OK" : " Internal Server Error") + "\r\n"
+                var head = "HTTP/1.1 200 OK\r\n"
                     + "Content-Type: " + type + "\r\nContent-Length: " + payload.Length + "\r\nConnection: close\r\n\r\n";
                 await stream.WriteAsync(Encoding.ASCII.GetBytes(head));
                 await stream.WriteAsync(payload);
@@ -149,27 +142,4 @@ public class StandInGameServer
     }
 
     static string Decode(string s) { return Uri.UnescapeDataString(s.Replace('+', ' ')); }
-
-    static IEnumerable<KeyValuePair<string, string>> ParseBody(byte[] body, string contentType)
-    {
-        var text = Encoding.UTF8.GetString(body);
-        int b = contentType.IndexOf("boundary=", StringComparison.OrdinalIgnoreCase);
-        if (!contentType.StartsWith("multipart/form-data", StringComparison.OrdinalIgnoreCase) || b < 0)
-            return ParseUrlEncoded(text.Trim());
-        var boundary = "--" + contentType.Substring(b + 9).Split(';')[0].Trim('"', ' ');
-        var result = new List<KeyValuePair<string, string>>();
-        foreach (var part in text.Split(boundary))
-        {
-            int split = part.IndexOf("\r\n\r\n");
-            if (split < 0) continue;
-            var partHeaders = part.Substring(0, split);
-            int n = partHeaders.IndexOf("name=", StringComparison.OrdinalIgnoreCase);
-            if (n < 0) continue;
-            var name = partHeaders.Substring(n + 5).Split(';', '\r')[0].Trim('"', ' ');
-            var value = part.Substring(split + 4);
-            if (value.EndsWith("\r\n")) value = value.Substring(0, value.Length - 2);
-            result.Add(new KeyValuePair<string, string>(name, value));
-        }
-        return result;
-    }
 }

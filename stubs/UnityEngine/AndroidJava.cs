@@ -82,7 +82,6 @@ namespace UnityEngine
             fields["widthPixels"] = Screen.width;
             fields["heightPixels"] = Screen.height;
             fields["densityDpi"] = DensityDpi;
-            fields["density"] = DensityDpi / 160f;
             fields["xdpi"] = (float)DensityDpi;
             fields["ydpi"] = (float)DensityDpi;
         }
