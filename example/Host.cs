@@ -25,6 +25,10 @@ public static class Host
     public static IEnumerable<KeyValuePair<string, string>> SceneTable(string scene)
     {
         yield return Pair("UIManager", "UIManager");
+        // The webview ads AdManager drives; the inspector says which display themselves (inspectorValues).
+        yield return Pair("AdWebViewBanner", "AdWebViewBanner");
+        yield return Pair("AdWebViewBanner2", "AdWebViewBanner");
+        yield return Pair("AdWebViewIcon", "AdWebViewIcon");
         // AdManager is on "Ad" in each scene; the title's comes after LoadXml, whose settings its Awake reads.
         if (scene != "Title") yield return Pair("Ad", "AdManager");
         if (scene == "Title")
@@ -72,8 +76,22 @@ public static class Host
 
     // Objects every scene holds switched off: the Joint's Rectangle is shown by no script.
     static readonly string[] heldInactive = { "Rectangle" };
-    // Renderers every scene holds switched off: the item box's four slots start empty (ItemManager reads a shown slot as full).
-    static readonly string[] heldHidden = { "UseItem1", "UseItem2", "UseItem3", "UseItem4" };
+    // Renderers a scene holds switched off: the item box's four slots start empty (ItemManager reads a shown slot as full),
+    // and the stage select's stars are lit by UIManager only for cleared stages.
+    static IEnumerable<string> HeldHidden(string scene)
+    {
+        for (int n = 1; n <= 4; n++) yield return "UseItem" + n;
+        if (scene == "StageSelect") for (int n = 1; n <= 25; n++) yield return "ClearStar" + n;
+    }
+
+    // Colliders a scene holds switched off until a script turns them on: the stage select's stages after the first
+    // (UIManager opens the one after a cleared stage), an ending's BtnHome (on when the story ends), the title's AdView (on after 2 s).
+    static IEnumerable<string> HeldUntappable(string scene)
+    {
+        if (scene == "StageSelect") for (int n = 2; n <= 25; n++) yield return "st" + n;
+        if (scene == "TrueEnd" || scene == "BadEnd" || scene == "AnotherEnd") yield return "BtnHome";
+        if (scene == "Title") yield return "AdView";
+    }
 
     // Objects only the scripts make, never the scene: AdWebViewIcon makes its webview once, when Find gives none.
     static readonly string[] madeByScripts = { "webViewObjectIcon" };
@@ -81,7 +99,8 @@ public static class Host
     static void Fill(string scene)
     {
         foreach (string name in heldInactive) Engine.FindAny(name).SetActive(false);
-        foreach (string name in heldHidden) Engine.FindAny(name).renderer.enabled = false;
+        foreach (string name in HeldHidden(scene)) Engine.FindAny(name).renderer.enabled = false;
+        foreach (string name in HeldUntappable(scene)) Engine.FindAny(name).collider.enabled = false;
         // A stage's item box starts where its scroll reaches both limits in steps of 90 (UIManager.ItemMove: 230, -400).
         if (scene.StartsWith("st")) Engine.FindAny("ItemBox").transform.localPosition = new Vector3(50, 0, 0);
         foreach (var entry in SceneTable(scene))
@@ -89,8 +108,8 @@ public static class Host
             GameObject go = Engine.FindAny(entry.Key);
             Type type = Type.GetType(entry.Value + ", Game") ?? Type.GetType(entry.Value + ", Stubs");
             Component c = Engine.Attached(go, type) ?? go.AddComponent(type);
-            foreach (var v in inspectorValues.Where(v => v.Key.StartsWith(entry.Value + ".")))
-                type.GetField(v.Key.Substring(entry.Value.Length + 1)).SetValue(c, v.Value);
+            foreach (var v in inspectorValues.Where(v => v.Key.StartsWith(entry.Key + ".")))
+                type.GetField(v.Key.Substring(entry.Key.Length + 1)).SetValue(c, v.Value);
         }
     }
 
@@ -110,12 +129,14 @@ public static class Host
         { "GameManager_St6.mashHole", "UpSetMash" },
     };
 
-    // Values the scene's inspector gives (script.field = value): the ad parts each "Ad" drives and the sprites they sit on.
+    // Values the scene's inspector gives (object.field = value): the ad parts each "Ad" drives and the sprites they sit on;
+    // the footer banners and the icon display themselves (the big banner waits for AdShowBigBanner).
     static readonly Dictionary<string, object> inspectorValues = new Dictionary<string, object>
     {
-        { "AdManager.IconControll", true }, { "AdManager.BannerControll", true }, { "AdManager.BigBannerControll", true },
-        { "AdManager.TargetIconBaseName", "AdIconFrame" }, { "AdManager.TargetBannerBaseName", "FooterBannerBase" },
-        { "AdManager.TargetBannerBaseName2", "FooterBannerBase2" }, { "AdManager.TargetBigBannerBaseName", "FooterBannerBase" },
+        { "Ad.IconControll", true }, { "Ad.BannerControll", true }, { "Ad.BigBannerControll", true },
+        { "Ad.TargetIconBaseName", "AdIconFrame" }, { "Ad.TargetBannerBaseName", "FooterBannerBase" },
+        { "Ad.TargetBannerBaseName2", "FooterBannerBase2" }, { "Ad.TargetBigBannerBaseName", "FooterBannerBase" },
+        { "AdWebViewBanner.automaticDisplay", true }, { "AdWebViewBanner2.automaticDisplay", true }, { "AdWebViewIcon.automaticDisplay", true },
     };
 
     public static void Start()
@@ -200,6 +221,8 @@ public static class Host
         if (widget is UISprite ui) parts.Add("sprite=" + ui.spriteName);
         if (widget != null) parts.Add("alpha=" + widget.color.a.ToString("0.00", CultureInfo.InvariantCulture));
         if (widget is UILabel label) parts.Add("text=" + label.text);
+        Vector3 p = go.transform.localPosition;
+        if (p.x != 0 || p.y != 0) parts.Add("position=" + p.x.ToString(CultureInfo.InvariantCulture) + "," + p.y.ToString(CultureInfo.InvariantCulture));
         return string.Join(" ", parts);
     }
 }

@@ -36,7 +36,9 @@ public class AdTests
         Assert.Equal(new[] { page + ".php?aid=YOUR_AID&os=android&device=Mobile", page + "2.php?aid=YOUR_AID&os=android&device=Mobile",
             page + ".php?aid=YOUR_AID&os=android&device=Mobile" }, Lines(page));
         Assert.True(Play.Printed("[webview] webViewObjectIcon load http://ads.example/monoqloalice/icon.php?os=android&aid=YOUR_AID&device=Mobile&iconsize=50"));
-        Assert.Equal(new[] { "true", "false", "false", "true" }, Lines("[webview] webViewObjectBanner visible").Select(l => l.Split(' ')[3]));
+        // The two footer banners show themselves; the big banner waits for the clear; the hint page hides and brings back.
+        Assert.Equal(new[] { "true", "true", "true", "false", "false", "true" }, Lines("[webview] webViewObjectBanner visible").Select(l => l.Split(' ')[3]));
+        Assert.True(Play.Printed("[webview] webViewObjectIcon visible true"));
     }
 
     [Fact]
@@ -97,6 +99,8 @@ public class AdTests
         Assert.True(Play.Printed("[webview] webViewObjectAdView load-with-data http://ads.example/app/adview.php?os=android&aid=10130&version=102"));
         Assert.True(Play.Printed("[webview] webViewObjectAdView visible true"));
         Assert.Equal(new Vector3(320, 480, -300), Engine.FindAny("AdPackegeBg").transform.localPosition);
+        Play.Then("tap AdView");
+        Assert.False(Play.Printed("[webview] webViewObjectAdView visible false"));
         Play.Then("wait 2", "tap AdView");
         Assert.True(Play.Printed("[webview] webViewObjectAdView visible false"));
         Assert.Equal(new Vector3(1500, 480, -300), Engine.FindAny("AdPackegeBg").transform.position);

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -26,6 +27,8 @@ public class BtnManagerTests
     {
         Play.Run("load st2", "wait 1.1", "tap WordsClose", "tap Gimmic_UpWallCloset");
         Assert.True(Play.Active("UpWallCloset"));
+        // St2 has no GetReturnGimmicActionName, and BtnManager doesn't require one.
+        Assert.False(Play.Printed("SendMessage GetReturnGimmicActionName has no receiver!"));
         Assert.True(Play.Active("BtnClose"));
         Assert.False(Play.Active("BtnLeft"));
         Play.Then("tap WordsClose", "tap BtnClose");
@@ -71,9 +74,11 @@ public class BtnManagerTests
     {
         Play.Run("load st2", "wait 1.1");
         for (int i = 0; i < 3; i++) Play.Then("tap LeftArrow", "wait 0.3");
-        Assert.Equal(230f, Engine.FindAny("ItemBox").transform.localPosition.x);
+        Play.Then("show ItemBox");
+        Assert.EndsWith(" position=230,0", Engine.Log.Last());
         for (int i = 0; i < 8; i++) Play.Then("tap RightArrow", "wait 0.3");
-        Assert.Equal(-400f, Engine.FindAny("ItemBox").transform.localPosition.x);
+        Play.Then("show ItemBox");
+        Assert.EndsWith(" position=-400,0", Engine.Log.Last());
     }
 
     [Theory]

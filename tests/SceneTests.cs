@@ -45,8 +45,11 @@ public class SceneTests
         PlayerPrefs.SetString("ClearStage4", "Clear");
         Play.Then("load StageSelect", "wait 0.1");
         Assert.True(Engine.FindAny("ClearStar4").renderer.enabled);
+        Assert.False(Engine.FindAny("ClearStar5").renderer.enabled);
         Assert.False(Play.Active("StCover5"));
         Assert.True(Play.Active("StCover6"));
+        Play.Then("tap st6", "wait 1");
+        Assert.Equal("StageSelect", Application.loadedLevelName);
         Play.Then("tap st5", "wait 1");
         Assert.Equal("st5", Application.loadedLevelName);
     }
@@ -69,7 +72,8 @@ public class SceneTests
     [InlineData("AnotherEnd", 20, "そしてアリスも\n不思議の国と共に\nいつまでも・・・")]
     public void OtherEndingsPlayToTheirHomeButtonAndReturnToTitle(string ending, int seconds, string lastLine)
     {
-        Play.Run("load " + ending, "wait " + seconds);
+        Play.Run("load " + ending, "tap BtnHome", "wait " + seconds);
+        Assert.Equal(ending, Application.loadedLevelName);
         Assert.Equal(lastLine, Play.Label("WordsText"));
         Assert.True(Engine.FindAny("BtnHome").collider.enabled);
         Play.Then("send " + ending + " SceneChange", "wait 6");

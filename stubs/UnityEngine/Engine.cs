@@ -207,7 +207,7 @@ namespace UnityEngine
         }
 
         // Calls the method on every component of the object, any visibility; an IEnumerator is started as a coroutine.
-        internal static void SendMessage(GameObject go, string name, object value, bool hasValue)
+        internal static void SendMessage(GameObject go, string name, object value, bool hasValue, bool requireReceiver = true)
         {
             bool received = false;
             foreach (Component c in go.components.ToArray())
@@ -220,7 +220,7 @@ namespace UnityEngine
                 object result = Call(c, m, args);
                 if (result is IEnumerator routine && c is MonoBehaviour mb) StartCoroutine(mb, routine);
             }
-            if (!received) Print("SendMessage " + name + " has no receiver!");
+            if (!received && requireReceiver) Print("SendMessage " + name + " has no receiver!");
         }
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)

@@ -177,7 +177,7 @@ public class BtnManager : MonoBehaviour {
         {
             string upName = hitName.Substring(7);
             //ギミック開く前に発火(St11～St24のみ受け取ります)
-            gameManager.SendMessage("GetReturnGimmicActionName", upName);
+            gameManager.SendMessage("GetReturnGimmicActionName", upName, SendMessageOptions.DontRequireReceiver);
             GimmicAction(upName);
         }
         //キャラクター
