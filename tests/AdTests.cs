@@ -36,7 +36,7 @@ public class AdTests
         Assert.Equal(new[] { page + ".php?aid=YOUR_AID&os=android&device=Mobile", page + "2.php?aid=YOUR_AID&os=android&device=Mobile",
             page + ".php?aid=YOUR_AID&os=android&device=Mobile" }, Lines(page));
         Assert.True(Play.Printed("[webview] webViewObjectIcon load http://ads.example/monoqloalice/icon.php?os=android&aid=YOUR_AID&device=Mobile&iconsize=50"));
-        // The two footer banners show themselves; the big banner waits for the clear; the hint page hides and brings back.
+        // The two footer banners show themselves; the big banner waits for the clear; the hint page hides them and brings them back.
         Assert.Equal(new[] { "true", "true", "true", "false", "false", "true" }, Lines("[webview] webViewObjectBanner visible").Select(l => l.Split(' ')[3]));
         Assert.True(Play.Printed("[webview] webViewObjectIcon visible true"));
     }
