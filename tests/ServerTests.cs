@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -52,6 +53,11 @@ public class ServerTests
         // AdManager reads onpausead under that key: back from a pause, the i-mobile interstitial shows.
         Play.Then("send Ad OnApplicationPause false");
         Assert.True(Play.Printed("[ad] i-mobile show "));
+        // A device whose locale writes decimals with a comma reads the server's dotted wait time the same.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try { Play.Run("load Title", "wait 0.5"); } finally { CultureInfo.CurrentCulture = culture; }
+        Assert.Equal(1.5f, PlayerPrefs.GetFloat("jointwaittime"));
     }
 
     [Fact]

@@ -150,7 +150,7 @@ public class AdManager : MonoBehaviour {
       //Mode check
       BannerMode2 = PlayerPrefs.GetString("BannerMode2");
 
-      if (GameObject.Find("NendAdBanner") != null)
+      if (GameObject.Find("NendAdBanner2") != null)
       {
         BannerOnFlg = true;
         BannerController2();
@@ -535,7 +535,7 @@ public class AdManager : MonoBehaviour {
         nendadicon2.Show();
         break;
       case "webview":
-        nendadicon.Show();
+        nendadicon2.Show();
         adwebviewicon.VisibilityOn();
         break;
       default :
@@ -634,7 +634,7 @@ public class AdManager : MonoBehaviour {
         nendadicon2.Hide();
         break;
       case "webview":
-        nendadicon.Hide();
+        nendadicon2.Hide();
         adwebviewicon.VisibilityOff();
         break;
       default :
@@ -746,8 +746,8 @@ public class AdManager : MonoBehaviour {
         break;
 
       default:
-        _dpiratio = 1f;
-        _webdpiratio= 1f;
+        _dpiratio = 160f / _dpi;
+        _webdpiratio= _dpi / 160f;
         break;
       }
        PlayerPrefs.SetInt(   "Dpi"     , _dpi        );   //DPIを保存

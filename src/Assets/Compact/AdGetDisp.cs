@@ -52,8 +52,8 @@ public class AdGetDisp : MonoBehaviour {
       break;
 
       default:
-      _dpiratio = 1f;
-      _webdpiratio= 1f;
+      _dpiratio = 160f / _dpi;
+      _webdpiratio= _dpi / 160f;
       break;
       }
       PlayerPrefs.SetInt(   "Dpi"     , _dpi        );   //DPIを保存

@@ -25,6 +25,9 @@ public class ItemManager : MonoBehaviour
     /* インベントリの配列の添字 */
     public int ItemEmpty;
 
+    /* 最後に拾ったアイテムを入れた添字（光らせるボックス） */
+    private int ItemGetIndex;
+
     /* アイテムがON状態かどうか */
     public bool[] ItemPush;
 
@@ -94,7 +97,7 @@ public class ItemManager : MonoBehaviour
     /* 引数はアイテムの添字に１を足した物 */
     public void UseItem(int UseItemNum)
     {
-        if (ItemBoxTrueCount() >= 3)
+        if (ItemBoxTrueCount() >= 3 && !ItemPush[UseItemNum - 1])
         {
             return;
         }
@@ -410,6 +413,7 @@ public class ItemManager : MonoBehaviour
                 UseItemBoxSprite[ItemEmpty].SetSprite("item_box_off");
             }
         }
+        ItemGetIndex = ItemEmpty;
         ItemEmpty = 0;
         for (int idx = 0; idx < UseItemSprite.Length; ++idx)
         {
@@ -424,12 +428,12 @@ public class ItemManager : MonoBehaviour
     IEnumerator ItemGetEffect()
     {
         yield return new WaitForSeconds(0.1f);
-        UseItemBoxSprite[ItemEmpty - 1].SetSprite("item_box_on");
+        UseItemBoxSprite[ItemGetIndex].SetSprite("item_box_on");
 
-        UseItemBoxSprite[ItemEmpty - 1].transform.localScale = new Vector3(1.05f, 1.05f, 1);
+        UseItemBoxSprite[ItemGetIndex].transform.localScale = new Vector3(1.05f, 1.05f, 1);
         yield return new WaitForSeconds(0.3f);
-        UseItemBoxSprite[ItemEmpty - 1].SetSprite("item_box_off");
+        UseItemBoxSprite[ItemGetIndex].SetSprite("item_box_off");
 
-        UseItemBoxSprite[ItemEmpty - 1].transform.localScale = new Vector3(1.00f, 1.00f, 1);
+        UseItemBoxSprite[ItemGetIndex].transform.localScale = new Vector3(1.00f, 1.00f, 1);
     }
 }

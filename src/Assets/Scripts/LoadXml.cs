@@ -1,5 +1,6 @@
 using System.Xml;
 using System;
+using System.Globalization;
 using UnityEngine;
 
 public class LoadXml : MonoBehaviour {
@@ -105,7 +106,7 @@ public class LoadXml : MonoBehaviour {
 
         // データの取得(jointwaittime) 
         nodeListtext = doc.SelectNodes("settings/jointwaittime");
-        if (double.TryParse(nodeListtext[0].InnerText, out jointwaittime))
+        if (double.TryParse(nodeListtext[0].InnerText, NumberStyles.Float, CultureInfo.InvariantCulture, out jointwaittime))
         {
             float tjointwaittime = (float)jointwaittime;
             PlayerPrefs.SetFloat("jointwaittime", tjointwaittime);

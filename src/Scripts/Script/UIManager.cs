@@ -553,7 +553,7 @@ public class UIManager : MonoBehaviour
 	{
 		float aTime = 0; 
 		float ConvertStartAlphaToTime = StartAlpha / 255;
-		float ConvertTargetAlphaToTime = ( 1 - ( TargetAlpha / 345 ))* sec;
+		float ConvertTargetAlphaToTime = ( 1 - ( TargetAlpha / 255 ))* sec;
 		while (aTime + ConvertTargetAlphaToTime < sec)
 		{
 			aTime += Time.deltaTime/2;

@@ -136,7 +136,7 @@ public class BadEnd : MonoBehaviour
 		while(aTime<sec)
 		{
 		aTime +=Time.deltaTime/2;
-		sprite.color = new Color(sprite.color.r,sprite.color.g,sprite.color.b,sec-aTime);
+		sprite.color = new Color(sprite.color.r,sprite.color.g,sprite.color.b,(sec-aTime)/sec);
 		yield return 0;
 		}
 
@@ -165,7 +165,7 @@ public class BadEnd : MonoBehaviour
 		while(aTime<sec)
 		{
 		aTime +=Time.deltaTime/2;
-		sprite.color = new Color(sprite.color.r,sprite.color.g,sprite.color.b,sec-aTime);
+		sprite.color = new Color(sprite.color.r,sprite.color.g,sprite.color.b,(sec-aTime)/sec);
 		yield return 0;
 		}
 

@@ -255,7 +255,7 @@ public class TrueEnd : MonoBehaviour
 		while(aTime<sec)
 		{
 		aTime +=Time.deltaTime/2;
-		sprite.color = new Color(sprite.color.r,sprite.color.g,sprite.color.b,sec-aTime);
+		sprite.color = new Color(sprite.color.r,sprite.color.g,sprite.color.b,(sec-aTime)/sec);
 		yield return 0;
 		}
 

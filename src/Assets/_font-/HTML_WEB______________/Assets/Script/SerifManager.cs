@@ -413,14 +413,14 @@ public class SerifManager : MonoBehaviour {
     //--------ステージ付属のセリフ--------------------------
     public void EnableRabbid(int _colorNo = 2,int _faceNo=1)
     {
-        lChara.spriteName = "chara_usagi_0" +_colorNo;
-        lFace.spriteName = "usagi_face_0" + _faceNo;
+        rChara.spriteName = "chara_usagi_0" +_colorNo;
+        rFace.spriteName = "usagi_face_0" + _faceNo;
         RightCharaSpeak("usagi");
     }
     public void EnableDoorKnob(int _colorNo = 1, int _faceNo = 1)
     {
-        lChara.spriteName = "chara_doorknob_0" + _colorNo;
-        lFace.spriteName = "doorknob_face_0" + _faceNo;
+        rChara.spriteName = "chara_doorknob_0" + _colorNo;
+        rFace.spriteName = "doorknob_face_0" + _faceNo;
         RightCharaSpeak("doorknob");
     }
 

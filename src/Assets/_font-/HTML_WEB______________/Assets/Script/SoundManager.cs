@@ -213,7 +213,7 @@ public class SoundManager : Singleton<SoundManager>
   {
     foreach (AudioSource source in se_source)
     {
-      if (source.clip.name == arg_name)
+      if (source.clip != null && source.clip.name == arg_name)
       {
         source.Stop();
       }
