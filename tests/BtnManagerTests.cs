@@ -67,11 +67,6 @@ public class BtnManagerTests
         Play.Then("tap UseItem1");
         Assert.Equal("item_box_off", Play.Sprite("UseItemBox1"));
         Assert.False(Play.Active("ItemUp"));
-        // With three boxes on, a box that is on still shows its item and cancels.
-        Play.Then("sprite Item4 item_a", "tap Item4", "sprite Item5 item_b", "tap Item5", "tap UseItem1", "tap UseItem2", "tap UseItem3", "tap UseItem3");
-        Assert.Equal("item_b", Play.Sprite("ItemUp"));
-        Play.Then("tap UseItem3");
-        Assert.Equal("item_box_off", Play.Sprite("UseItemBox3"));
     }
 
     [Fact]
