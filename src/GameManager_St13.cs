@@ -739,10 +739,10 @@ public class GameManager_St13 : MonoBehaviour
 	{
 
 		//置いてあるカップのスプライト名を取得
-		string spriteName = bigRightCup.GetCurrentSpriteDef().name;
+		string settingCupName = bigRightCup.GetCurrentSpriteDef().name;
 
 		//400のカップだったら
-		if(spriteName == "up_bottle_4")
+		if(settingCupName == "up_bottle_4")
 		{
 
 			itemManager.ItemGet(0);
@@ -757,7 +757,7 @@ public class GameManager_St13 : MonoBehaviour
 
 		}
 		//700のカップだったら
-		else if(spriteName == "up_bottle_7")
+		else if(settingCupName == "up_bottle_7")
 		{
 
 			itemManager.ItemGet(1);
