@@ -308,8 +308,8 @@ public class GameManager_St21 : MonoBehaviour
 		//----カバー回転処理
 		void RotateCover (Transform _hit)
 		{
-				string pp1 = _hit.name.Substring (11);
-				if (pp1 == "Left") {
+				string side = _hit.name.Substring (11);
+				if (side == "Left") {
 						capNo--;
 						if (capNo <= -1) {
 								capNo = 3;
@@ -317,7 +317,7 @@ public class GameManager_St21 : MonoBehaviour
 						potCover.SetSprite ("teapot_lid" + capNo);
 						playerAnswer [tapCount] = "left";
 						tapCount++;
-				} else if (pp1 == "Right") {
+				} else if (side == "Right") {
 						capNo++;
 						if (capNo >= 4) {
 
