@@ -300,14 +300,14 @@ public class GameManager_St20 : MonoBehaviour
 
 	void GetTouchedNo(Transform _hit)
 	{
-		int i = int.Parse(_hit.name.Substring(9));
+		int no = int.Parse(_hit.name.Substring(9));
 		AudioController.Play("TenkeySound");
-		touchCount[i]++;
-		if (touchCount[i]==11)
+		touchCount[no]++;
+		if (touchCount[no]==11)
 		{
-			touchCount[i] = 0;
+			touchCount[no] = 0;
 		}
-		tenkeyNo[i].SetSprite(touchCount[i].ToString());
+		tenkeyNo[no].SetSprite(touchCount[no].ToString());
 		AnswerChecker();
 	}
 
