@@ -189,15 +189,15 @@ public class GameManager_St8 : MonoBehaviour {
     {
         if (_name.Contains("Top"))
         {
-            int buf = int.Parse(_name.Substring(11));
-            Debug.Log("--------> Top pushedNo ===== " + buf);
-            ChangeUpAlphabet(buf);
+            int pushedNo = int.Parse(_name.Substring(11));
+            Debug.Log("--------> Top pushedNo ===== " + pushedNo);
+            ChangeUpAlphabet(pushedNo);
         }
         else if (_name.Contains("Bottom"))
         {
-            int buf = int.Parse(_name.Substring(14));
-            Debug.Log("--------> Bottom pushedNo ===== " + buf);
-            ChangeDownAlphabet(buf);
+            int pushedNo = int.Parse(_name.Substring(14));
+            Debug.Log("--------> Bottom pushedNo ===== " + pushedNo);
+            ChangeDownAlphabet(pushedNo);
         }
         AudioController.Play("TenkeySound");
     }
