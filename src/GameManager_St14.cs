@@ -251,9 +251,9 @@ public class GameManager_St14 : MonoBehaviour {
     private void RotateCover(Transform _hit) { 
         if (setFeatherFlag) { 
             AudioController.Play("ShelfSound");
-            string _str = _hit.name.Substring(11);
+            string direction = _hit.name.Substring(11);
 
-            switch (_str) { 
+            switch (direction) { 
                 case "N":  
                     rotateCover.transform.localRotation = Quaternion.Euler(0, 0, -90f);
                     break;
@@ -268,7 +268,7 @@ public class GameManager_St14 : MonoBehaviour {
                     break;
             }
 
-            playerAnswer[touchCount] = _str;
+            playerAnswer[touchCount] = direction;
             AnswerChecker();
         }
     }
