@@ -43,22 +43,22 @@ public class ItemManager : MonoBehaviour
         flagManager = GameObject.Find("FlagManager").GetComponent<FlagManager>();
 
         // アイテムのスプライト名を格納する配列の初期化
-        SpriteName = new string[4];
+        SpriteName = new string[ItemMax];
 
         // アイテムのオブジェクトを格納する配列の初期化
-        UseItemObj = new GameObject[4];
+        UseItemObj = new GameObject[ItemMax];
 
         // アイテムのスプライトコンポーネトを格納する配列の初期化
-        UseItemSprite = new tk2dSprite[4];
+        UseItemSprite = new tk2dSprite[ItemMax];
 
         // アイテムボックスのスプライトコンポーネントを格納する配列の初期化
-        UseItemBoxSprite = new tk2dSprite[4];
+        UseItemBoxSprite = new tk2dSprite[ItemMax];
 
         // アイテムがONかどうかをチェックするやつ
-        ItemPush = new bool[4];
+        ItemPush = new bool[ItemMax];
 
         // アイテムがOFFかどうかをチェックするやつ
-        ItemUpPush = new bool[4];
+        ItemUpPush = new bool[ItemMax];
 
         // Start関数で各オブジェクトを探す
         for (int idx = 0; idx < UseItemObj.Length; idx++)
