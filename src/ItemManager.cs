@@ -288,20 +288,20 @@ public class ItemManager : MonoBehaviour
             if (ItemEmpty < UseItemSprite.Length)
             {
                 // アイテムを入れる場所をチェックするフラグ
-                bool FoundEmpty = true;
+                bool IsFull = true;
 
                 for (int idx = 0; idx < SpriteName.Length; idx++)
                 {
                     if (SpriteName[idx] == string.Empty)
                     {
                         ItemEmpty = idx;
-                        FoundEmpty = false;
+                        IsFull = false;
                         break;
                     }
                 }
 
                 // 要はアイテムが満タンならここで終了（バグりやすいとこ）
-                if (FoundEmpty)
+                if (IsFull)
                 {
                     return;
                 }
@@ -384,17 +384,17 @@ public class ItemManager : MonoBehaviour
         {
             if (ItemEmpty < UseItemSprite.Length)
             {
-                bool IsEmpty = true;
+                bool IsFull = true;
                 for (int idx = 0; idx < SpriteName.Length; idx++)
                 {
                     if (SpriteName[idx] == string.Empty)
                     {
                         ItemEmpty = idx;
-                        IsEmpty = false;
+                        IsFull = false;
                         break;
                     }
                 }
-                if (IsEmpty)
+                if (IsFull)
                 {
                     return;
                 }
