@@ -29,7 +29,7 @@ public class GSystemManager : MonoBehaviour {
 
 	void Start ()
     {
-        NowStage = (int)System.Int32.Parse(Application.loadedLevelName.Substring(2));
+        NowStage = System.Int32.Parse(Application.loadedLevelName.Substring(2));
         GSysyemAnime = GetComponent<Animation>();
         AC = GameObject.Find("GravityItem0").GetComponent<Accelarator>();
         FM = GameObject.Find("FlagManager").GetComponent<FlagManager>();
