@@ -108,8 +108,7 @@ public class LoadXml : MonoBehaviour {
         nodeListtext = doc.SelectNodes("settings/jointwaittime");
         if (double.TryParse(nodeListtext[0].InnerText, NumberStyles.Float, CultureInfo.InvariantCulture, out jointwaittime))
         {
-            float tjointwaittime = (float)jointwaittime;
-            PlayerPrefs.SetFloat("jointwaittime", tjointwaittime);
+            PlayerPrefs.SetFloat("jointwaittime", (float)jointwaittime);
         }
 
 
