@@ -32,7 +32,7 @@ public class ToolBarManager : MonoBehaviour {
         BottomToolbar.GetComponent<UIAnchor>().pixelOffset += Vector2.up * (ToolBarPos.y + PlayerPrefs.GetInt("ToolPos"));
 
         //抜け道判定が出た場合の最上部ツールバーをUIで作成した場合　の位置修正
-        Vector3 _TopToolBarPos = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2f, (float)Screen.height,0f));        
+        Vector3 _TopToolBarPos = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2f, Screen.height,0f));        
         if (TopToolBar != null)
         {
             TopToolBar.transform.position = new Vector3(0f, _TopToolBarPos.y + PlayerPrefs.GetInt("ToolPos"), TopToolBar.transform.position.z);
