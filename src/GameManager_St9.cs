@@ -176,11 +176,11 @@ public class GameManager_St9 : MonoBehaviour {
 
     void GetInputTouchBtn(string _name)
     {
-        int buf;
-        buf = int.Parse(_name.Substring(7));
+        int pushedNo;
+        pushedNo = int.Parse(_name.Substring(7));
             
             AudioController.Play("TenkeySound");
-            ChangeUpAlphabet(buf);
+            ChangeUpAlphabet(pushedNo);
 
     }
 
