@@ -140,7 +140,7 @@ public class GameManager_St21 : MonoBehaviour
 		//オブジェクトアクション
 		public void Action (Transform _hit)
 		{
-				string pp1 = _hit.name;
+				string name = _hit.name;
 				if (_hit.name.Contains ("Charactor_")) {
 						SetCharactorsSerif (_hit);
 				} else if (_hit.name == "Gimmic_UpClock") {
